@@ -1,0 +1,11 @@
+using UnityEngine;
+//------------------------------------------------------------------------------------------------------
+public class U_Item : MonoBehaviour
+{
+	void Start()
+	{
+	}
+		void Update()
+	{
+	}
+}
