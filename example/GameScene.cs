@@ -99,7 +99,7 @@ public static class GameScene
 		WindowButton.m_Width	= 100;
 		WindowButton.m_Height	= 40;
 		UT_UI_Image		Image = Make( "img_logo", Window.transform ).AddComponent<UT_UI_Image>();
-		Image.m_Text	= "Zombie Truck";
+		Image.m_Text	= "Logo";
 		Image.m_Y		= 60;
 		Image.m_Textures.AddRange( new[] { Blank( "logo_1" ), Blank( "logo_0" ) } );
 	}

@@ -13,6 +13,7 @@ public abstract class GameTest
 		U_GameCenterAds.m_NoAds				= false;
 		U_BillingManager.m_RemoveAdsBought	= false;
 		UT_InAppPurchase_Plugin.m_Bought.Clear();
+		UT_InAppPurchase_Plugin.m_Asked.Clear();
 		UT_Ad_Plugin.m_Height				= 0;
 	}
 
@@ -27,6 +28,12 @@ public abstract class GameTest
 	{
 		for( int i = 0; i < Math.Round( Seconds * 60 ); ++i )
 			Engine.Step( 1 / 60f );
+	}
+
+	protected static void Press( KeyCode Key )
+	{
+		Input.PressKey( Key );
+		Run( 1 / 60f );
 	}
 
 	protected static T Find<T>( string Name ) where T : Component
