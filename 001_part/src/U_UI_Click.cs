@@ -10,9 +10,11 @@ public class U_UI_Click : MonoBehaviour
 	//------------------------------------------------------------------------------------------------------
 	void Update()
 	{
+		if( !Input.GetMouseButtonDown( 0 ) )
+			return;
+
 		RaycastHit		Hit;
-		Ray				ClickRay = UT_UI_Camera.S.camera.ScreenPointToRay( Input.mousePosition );
-		if( Input.GetMouseButtonDown( 0 ) && collider.Raycast( ClickRay, out Hit, float.MaxValue ) )
+		if( collider.Raycast( UT_UI_Camera.S.camera.ScreenPointToRay( Input.mousePosition ), out Hit, float.MaxValue ) )
 		{
 			m_On		= !m_On;
 			m_Clicked	= true;
