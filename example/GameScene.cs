@@ -130,17 +130,20 @@ public static class GameScene
 	{
 		GameObject	Obj = Plane( Make( Name, Parent, X, Y ) );
 		Obj.AddComponent<BoxCollider>().size = new Vector3( 160, 80, 1 );
+		AddClips( Obj, Clips );
+		return Obj.AddComponent<U_UI_Click>();
+	}
+	static void AddClips( GameObject Obj, params string[] Clips )
+	{
 		Animation	Animation = Obj.AddComponent<Animation>();
 		foreach( string Clip in Clips )
 			Animation.AddClip( new AnimationClip { length = 0.3f }, Clip );
-		return Obj.AddComponent<U_UI_Click>();
 	}
 	static T Dialog<T>( string Name ) where T : Component, new()
 	{
 		GameObject	Obj = Make( Name );
 		Obj.AddComponent<UT_TransformMotion>();
-		Obj.AddComponent<Animation>().AddClip( new AnimationClip { length = 0.3f }, "Ani_InAppShow" );
-		Obj.GetComponent<Animation>().AddClip( new AnimationClip { length = 0.3f }, "Ani_InAppBack" );
+		AddClips( Obj, "Ani_InAppShow", "Ani_InAppBack" );
 		return Obj.AddComponent<T>();
 	}
 }
