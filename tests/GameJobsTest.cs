@@ -148,6 +148,7 @@ public class PlayTest : GameTest
 	[Fact]
 	public void SoundButtonMutesAndUnmutesAndTheNextStartAppliesIt()
 	{
+		PlayerPrefs.SetInt( "SOUND", 1 );
 		foreach( int Volume in new[] { 0, 1 } )
 		{
 			Load();
