@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began }
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
 
 	// The stand-in's own addition: a host calls Step once a frame; Reset starts an empty world.
