@@ -53,7 +53,7 @@ namespace UnityEngine
 			for( s_FixedTime += deltaTime; s_FixedTime >= Time.fixedDeltaTime; s_FixedTime -= Time.fixedDeltaTime )
 			{
 				Send( "FixedUpdate" );
-				foreach( Rigidbody r in Live().Where( go => go.activeInHierarchy ).SelectMany( go => go.m_Comps.OfType<Rigidbody>() ).ToArray() )
+				foreach( Rigidbody r in Object.FindObjectsOfType( typeof( Rigidbody ) ) )
 				{
 					if( r.isKinematic ) continue;
 					r.velocity += new Vector3( 0, -9.81f, 0 ) * Time.fixedDeltaTime;
