@@ -203,6 +203,7 @@ public class LibraryJobsTest : GameTest
 		UT_mApp		App = UT_mApp.S;
 		Assert.Same( App, UT_mApp.S );
 		Assert.True( Application.runInBackground );
+		Assert.Equal( SleepTimeout.NeverSleep, Screen.sleepTimeout );
 		new GameObject( "copy" ).AddComponent<UT_mApp>();
 		Assert.Single( Object.FindObjectsOfType( typeof( UT_mApp ) ) );
 

@@ -34,8 +34,8 @@ public class UT_mApp : MonoBehaviour
         DontDestroyOnLoad(this);
 
         Application.runInBackground = true;
-        // A timeout of zero keeps the screen from dimming or sleeping while the app runs.
-        Screen.sleepTimeout = 0;
+        // NeverSleep keeps the screen from dimming or sleeping while the app runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
 	private void Update()

@@ -188,6 +188,11 @@ namespace UnityEngine
 		public static int width = 960, height = 640, sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class Debug
 	{
 		public static bool isDebugBuild;
