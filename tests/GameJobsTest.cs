@@ -298,7 +298,7 @@ public class PlayTest : GameTest
 	}
 
 	[Fact]
-	public void ZombieBodiesArePulledLeftFrozenWhilePausedAndGoBelowTheFloorOrAfter30s()
+	public void ZombieBodiesArePulledLeftFrozenWhilePausedAndGoBelowTheFloorOrAfterTheirDelay()
 	{
 		Load();
 		GameObject	Fallen = new GameObject( "zombie" );
@@ -319,11 +319,11 @@ public class PlayTest : GameTest
 		Fallen.transform.position = new Vector3( 0, -501, 0 );
 		Run( 0.1f );
 		Assert.False( Fallen );
-		// paused, the other body does not fall, and goes after 30 s
+		// paused, the other body does not fall, and goes after its delay of 3 s
 		U_GameMenu.SetPause( true );
-		Run( 28 );
+		Run( 1.8f );
 		Assert.True( Late );
-		Run( 1 );
+		Run( 0.2f );
 		Assert.False( Late );
 	}
 }

@@ -166,7 +166,7 @@ public class U_BG_Loop : MonoBehaviour
 		m_BgPrefabsStartIdx = 0;
 		LoadMap();
 
-		m_BgPrefabsStartIdx = m_BgPrefabsStartIdx + 1;
+		m_BgPrefabsStartIdx = OldPrefabStartIdx;
 		m_TotalValueStart	= true;
 	}
 	void DestroyChild( GameObject Obj )

@@ -14,7 +14,7 @@ public class U_ZombieDestroy : MonoBehaviour {
 		_transform = this.transform;
 		_rigidbody = this.rigidbody;
 
-		Invoke("Proc", 30.0f);
+		Invoke("Proc", m_Dealy);
 	}
 
 	void Proc () {

@@ -73,8 +73,7 @@ public class UT_CameraFollow : MonoBehaviour
 			m_LookAtYDamping += DeltaTime * m_StopAndLookatTargetSpeed2;
 		}
 		
-		// A negative damping value skips the height lerp. The Y from WantedPosition, which is the
-		// target's Y with no m_Height added, is then used as is.
+		// A negative damping value skips the height lerp and snaps to the target's Y plus m_Height.
 		if(m_HeightDamping >= 0.0f)
 		{
 			WantedPosition.y = Mathf.Lerp(_transform.position.y, m_TargetTransform.position.y + m_Height, m_HeightDamping * DeltaTime);
@@ -82,6 +81,7 @@ public class UT_CameraFollow : MonoBehaviour
 		}
 		else
 		{
+			WantedPosition.y = m_TargetTransform.position.y + m_Height;
 			_transform.position = WantedPosition;
 		}
 		

@@ -20,6 +20,7 @@ public class UT_UI_Image : UT_UI_Base
     public int m_Idx;             // 当前帧序号
 
     UT_UI_Window m_Parent;
+    Texture2D m_SolidTexture;     // made for a solid rect, destroyed with this image
 
     static int CompareName(Texture a, Texture b)
     {
@@ -60,7 +61,14 @@ public class UT_UI_Image : UT_UI_Base
             tex.SetPixel(0, 0, m_SolidColor);
             tex.Apply();
             m_Textures.Add(tex);
+            m_SolidTexture = tex;
         }
+    }
+
+    void OnDestroy()
+    {
+        if (m_SolidTexture)
+            Destroy(m_SolidTexture);
     }
 
     void Update()

@@ -137,6 +137,7 @@ namespace UnityEngine
 		}
 		internal static void Remove( Object o )
 		{
+			if( !( o is GameObject || o is Component ) ) return;
 			GameObject go = o as GameObject;
 			IEnumerable<Component> Gone = go is null ? new[] { (Component)o } : go.m_Comps;
 			foreach( MonoBehaviour b in Gone.OfType<MonoBehaviour>().Where( b => b.m_Awoken ).ToArray() )
