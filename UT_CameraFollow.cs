@@ -26,8 +26,8 @@ public class UT_CameraFollow : MonoBehaviour
 	private float m_LookAtYDampingBackup;	
 	
 	// StopAndLookatTarget의 효과 조정값
-	private float m_StopAndLookatTargetSpeed1;
-	private float m_StopAndLookatTargetSpeed2;
+	private float m_StopAndLookatTargetHeightSpeed;
+	private float m_StopAndLookatTargetYSpeed;
 	
 	// Use this for initialization
 	void Start()
@@ -68,9 +68,9 @@ public class UT_CameraFollow : MonoBehaviour
 			// While StopAndLookatTarget is on, height damping falls toward 0, so the height stops
 			// following, and look-at Y damping keeps growing, so the view settles on the target
 			// faster and faster.
-			m_HeightDamping -= DeltaTime * m_StopAndLookatTargetSpeed1;
+			m_HeightDamping -= DeltaTime * m_StopAndLookatTargetHeightSpeed;
 			if(m_HeightDamping < 0.0f) m_HeightDamping = 0.0f;
-			m_LookAtYDamping += DeltaTime * m_StopAndLookatTargetSpeed2;
+			m_LookAtYDamping += DeltaTime * m_StopAndLookatTargetYSpeed;
 		}
 		
 		// A negative damping value skips the height lerp and snaps to the target's Y plus m_Height.
@@ -129,8 +129,8 @@ public class UT_CameraFollow : MonoBehaviour
 		// was on, so an off call that is not paired with an on call leaves the values alone.
 		if(On)
 		{
-			m_StopAndLookatTargetSpeed1 = HeightSpeed;
-			m_StopAndLookatTargetSpeed2 = YSpeed;
+			m_StopAndLookatTargetHeightSpeed = HeightSpeed;
+			m_StopAndLookatTargetYSpeed = YSpeed;
 			
 			m_HeightDampingBackup = m_HeightDamping;
 			m_LookAtYDampingBackup = m_LookAtYDamping;

@@ -158,23 +158,23 @@ public class UT_UI_Button : UT_UI_Base
 	{
 		base.UT_GUI();
 		
-		Rect pRect = GetRect();		// 터치용 Rect
-		Rect pRect2 = pRect;		// 출력용 Rect
+		Rect pTouchRect = GetRect();		// 터치용 Rect
+		Rect pDrawRect = pTouchRect;		// 출력용 Rect
 
 		if(m_Parent)
 		{
-			pRect.x += m_Parent.m_LastX;
-			pRect.y += m_Parent.m_LastY;
+			pTouchRect.x += m_Parent.m_LastX;
+			pTouchRect.y += m_Parent.m_LastY;
 		}
 		
 		bool bLock = IsLock() || m_DontClick;
-		// pRect is in screen space for touch and mouse tests, while pRect2 stays in parent space
-		// for drawing.
-		int nTouchID = UT_Util.GetTouch(ref pRect);
+		// pTouchRect is in screen space for touch and mouse tests, while pDrawRect stays in parent
+		// space for drawing.
+		int nTouchID = UT_Util.GetTouch(ref pTouchRect);
 		
 		if(!bLock)
 		{
-			m_Down = nTouchID > -1 || Input.GetMouseButton(0) && pRect.Contains(UT_Util.GetMousePos());
+			m_Down = nTouchID > -1 || Input.GetMouseButton(0) && pTouchRect.Contains(UT_Util.GetMousePos());
 		}
 		else
 		{
@@ -196,17 +196,17 @@ public class UT_UI_Button : UT_UI_Base
 		{
 			if(m_Style.hover.background)
 			{
-				GUI.Label(pRect2, m_CheckState ? m_Style.hover.background : m_Style.normal.background);
+				GUI.Label(pDrawRect, m_CheckState ? m_Style.hover.background : m_Style.normal.background);
 			}
 			else
 			{
-				GUI.Label(pRect2, m_Style.normal.background);
+				GUI.Label(pDrawRect, m_Style.normal.background);
 			}
 		}
 		else if(m_GameButton)
 		{
 			if(!m_DontDraw && m_Style.normal.background)
-				GUI.Label(pRect2, m_Style.normal.background);
+				GUI.Label(pDrawRect, m_Style.normal.background);
 		}
 		else if(m_PadButton)
 		{
@@ -216,18 +216,18 @@ public class UT_UI_Button : UT_UI_Base
 				{
 					if(m_Style.hover.background)
 					{
-						GUI.Label(pRect2, m_Style.hover.background);
+						GUI.Label(pDrawRect, m_Style.hover.background);
 					}
 					else
 					{
-						GUI.Label(pRect2, m_Style.normal.background);
+						GUI.Label(pDrawRect, m_Style.normal.background);
 					}
 					
 					m_Clicked = true;
 				}
 				else
 				{
-					GUI.Label(pRect2, m_Style.normal.background);
+					GUI.Label(pDrawRect, m_Style.normal.background);
 					m_Clicked = false;
 				}
 			}
@@ -235,12 +235,12 @@ public class UT_UI_Button : UT_UI_Base
 			{
 				if(m_Down && !bLock)
 				{
-					GUI.Label(pRect2, m_Text, m_Style);
+					GUI.Label(pDrawRect, m_Text, m_Style);
 					m_Clicked = true;
 				}
 				else
 				{
-					GUI.Label(pRect2, m_Text, m_Style);
+					GUI.Label(pDrawRect, m_Text, m_Style);
 					m_Clicked = false;
 				}
 			}
@@ -251,11 +251,11 @@ public class UT_UI_Button : UT_UI_Base
 			
 			if(m_DontDraw || m_Style.normal.background != null)
 			{
-				bPress = GUI.Button(pRect2, m_Text, m_Style);
+				bPress = GUI.Button(pDrawRect, m_Text, m_Style);
 			}
 			else
 			{
-				bPress = GUI.Button(pRect2, m_Text);
+				bPress = GUI.Button(pDrawRect, m_Text);
 			}
 			
 			if(bPress) m_Clicked = true;
