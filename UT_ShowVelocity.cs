@@ -25,7 +25,6 @@ public class UT_ShowVelocity : MonoBehaviour
 		sqrMagnitude = velocity.sqrMagnitude;
 		angularVelocity = rigidbody.angularVelocity;
 		angularMagnitude = angularVelocity.magnitude;
-		angularMagnitude = angularVelocity.magnitude;
 		angularSqrMagnitude = angularVelocity.sqrMagnitude;
 	}
 }

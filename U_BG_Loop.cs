@@ -23,13 +23,12 @@ public class U_BG_Loop : MonoBehaviour
 			}
 			
 			// 배경을 만든다.
-			GameObject			Obj = null;
-			Obj = Object.Instantiate( m_Bg ) as GameObject;
+			GameObject			Obj = Object.Instantiate( m_Bg ) as GameObject;
 			Obj.transform.parent = Trans_Parent;
 			Obj.transform.localPosition = Vector3.zero;
 
 			// 배경 별이 켜졌다가 꺼지는 현상이 있어서 컬러를 직접 넣는다.
-			UT_UI_Plane[]		Planes = ( UT_UI_Plane[] )Obj.GetComponentsInChildren<UT_UI_Plane>();
+			UT_UI_Plane[]		Planes = Obj.GetComponentsInChildren<UT_UI_Plane>();
 			if( Planes != null )
 			{
 				foreach( UT_UI_Plane Plane in Planes )
@@ -44,7 +43,7 @@ public class U_BG_Loop : MonoBehaviour
 				Obj = Object.Instantiate( Item ) as GameObject;
 				Obj.transform.parent = Trans_Parent;
 				Obj.transform.position = Vector3.zero;
-				Obj.transform.Translate( Pos_X - (float)OffsetX, 0, 0 );
+				Obj.transform.Translate( Pos_X - OffsetX, 0, 0 );
 			}
 		}
 	}
@@ -135,9 +134,7 @@ public class U_BG_Loop : MonoBehaviour
 	}
 	public int GetMeter()
 	{
-		float	Data = S.m_TotalValue / 32;
-		int		Int = (int)Data;
-		return Int;
+		return (int)( S.m_TotalValue / 32 );
 	}
 	//------------------------------------------------------------------------------------------------------
 
@@ -251,16 +248,14 @@ public class U_BG_Loop : MonoBehaviour
 				}
 			}
 			
-			GameObject		Obj = m_PrefabParent[m_BgIdx[1]].gameObject;
-			m_BGItems[m_PrefabIdx].UpdatePrefab( -1, Obj.gameObject, m_X );
+			m_BGItems[m_PrefabIdx].UpdatePrefab( -1, m_PrefabParent[m_BgIdx[1]].gameObject, m_X );
 			if( ++m_PrefabIdx >= GetBgPrefabsLength() )
 			{
 				m_PrefabIdx = m_BgPrefabsStartIdx;
 			}	
 		}
 		
-		float		Data = m_X + m_Value;
-		Vector3		Pos = new Vector3( Data, m_Y, m_Z );
+		Vector3		Pos = new Vector3( m_X + m_Value, m_Y, m_Z );
 
 		for( int i = 0; i < 2; ++i )
 		{

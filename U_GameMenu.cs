@@ -140,16 +140,13 @@ public class U_GameMenu : MonoBehaviour
 		{
 			HideMenu();
 		}
-		if( m_Buttons[3] )
+		if( m_Buttons[3] && m_Buttons[3].IsClicked() )
 		{
-			if( m_Buttons[3] && m_Buttons[3].IsClicked() )
-			{
-				AudioListener.volume = m_Buttons[3].m_On ? 1 : 0;
-				
-				// save
-				PlayerPrefs.SetInt( "SOUND", m_Buttons[3].m_On ? 1 : 0 );
-				PlayerPrefs.Save();
-			}
+			AudioListener.volume = m_Buttons[3].m_On ? 1 : 0;
+			
+			// save
+			PlayerPrefs.SetInt( "SOUND", m_Buttons[3].m_On ? 1 : 0 );
+			PlayerPrefs.Save();
 		}
 	}
 	

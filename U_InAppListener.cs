@@ -21,8 +21,7 @@ public class U_InAppListener : MonoBehaviour
 	}
 	void ProcRemoveAds( string Value )
 	{
-		char[]			Words = { ',' };
-		string[]		Data = Value.Split( Words );
+		string[]		Data = Value.Split( ',' );
 		if( Data.Length < 1 )
 			return ;
 		
