@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class GameJobsTest : GameTest
+public class BackgroundLoopTest : GameTest
 {
 	static string Texture( string Panel ) { return Find<Renderer>( "/@BG/" + Panel ).material.mainTexture.name; }
 	static string FirstPrefab( string Parent ) { return GameObject.Find( "/@BG/" + Parent ).transform.GetChild( 0 ).name; }
@@ -82,13 +82,13 @@ public class PlayTest : GameTest
 	{
 		Load();
 		Run( 0.1f );
-		AudioSource		Engine = Find<AudioSource>( "@Player" );
-		Assert.True( Engine.isPlaying );
+		AudioSource		EngineSound = Find<AudioSource>( "@Player" );
+		Assert.True( EngineSound.isPlaying );
 		Assert.Null( GameObject.Find( "btn_play" ) );
 
 		Click( "btn_menu" );
 		Assert.True( U_GameMenu.IsPause() );
-		Assert.False( Engine.isPlaying );
+		Assert.False( EngineSound.isPlaying );
 		Assert.True( Find<Animation>( "btn_mainmenu" ).isPlaying );
 		Assert.False( Find<Animation>( "btn_sound2" ).isPlaying );
 		Run( 0.6f );
@@ -96,7 +96,7 @@ public class PlayTest : GameTest
 
 		Click( "btn_play" );
 		Assert.False( U_GameMenu.IsPause() );
-		Assert.True( Engine.isPlaying );
+		Assert.True( EngineSound.isPlaying );
 		Run( 0.5f );
 		Assert.Null( GameObject.Find( "btn_play" ) );
 

@@ -2,9 +2,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LibraryJobsTest : GameTest
+public class LibraryTest : GameTest
 {
-	public LibraryJobsTest()
+	public LibraryTest()
 	{
 		Load();
 	}
